@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Net.Sockets;
+using System.IO;
 using System.Security.Cryptography;
 using System.ServiceModel;
 using Dortelor;
@@ -76,6 +77,36 @@ public class ProxyTSAServiceTests : IClassFixture<ProxyTSAServiceFixture>
         m_con.address = ProxyTSAServiceFixture.LoopbackAddress();
         m_con.Initialize();
         ProxyTSAConTests.AssertFails(Codes.WS_ENDPOINT_NOT_FOUND, () => m_con.GetTSA(new byte[] { 1 }));
+    }
+
+    [Fact]
+    public void ProxyModeSendsTheRequestToTheWebProxy()
+    {
+        TcpListener proxy = new TcpListener(IPAddress.Loopback, 0);
+        proxy.Start();
+        IWebProxy saved = WebRequest.DefaultWebProxy;
+        try
+        {
+            m_con.address = "http://tsa.example/ProxyTSA.svc";
+            m_con.InternetConnectionType = m_con.CONNECTION_PROXY;
+            m_con.WebProxyAddress = "http://localhost:" + ((IPEndPoint)proxy.LocalEndpoint).Port + "/";
+            m_con.Initialize();
+            string requestLine = null;
+            System.Threading.Thread accept = new System.Threading.Thread(() =>
+            {
+                using (TcpClient connection = proxy.AcceptTcpClient())
+                    requestLine = new StreamReader(connection.GetStream()).ReadLine();
+            });
+            accept.Start();
+            Assert.Throws<ProxyTSAConException>(() => m_con.GetTSA(new byte[] { 1 }));
+            accept.Join(TimeSpan.FromSeconds(30));
+            Assert.Equal("POST http://tsa.example/ProxyTSA.svc HTTP/1.1", requestLine);
+        }
+        finally
+        {
+            WebRequest.DefaultWebProxy = saved;
+            proxy.Stop();
+        }
     }
 
     [Fact]
