@@ -66,9 +66,10 @@ public class ProxyTSAServiceTests : IClassFixture<ProxyTSAServiceFixture>
     }
 
     [Fact]
-    public void ARequestThatIsNoTimeStampReqIsAProxyFault()
+    public void ARequestThatIsNoTimeStampReqIsAProxyFaultAndNeedsInitialize()
     {
         ProxyTSAConTests.AssertFails(Codes.PROXY_FAULT, () => m_con.GetTSA(new byte[] { 1, 2, 3 }));
+        ProxyTSAConTests.AssertFails(Codes.NOT_INITIALIZED, () => m_con.GetTSA(new byte[] { 1, 2, 3 }));
     }
 
     [Fact]

@@ -75,7 +75,7 @@ namespace Dortelor
 
         /// <summary>
         /// True only after Initialize reaches the end. Every setter that affects the channel clears
-        /// it through UnInitialize.
+        /// it through UnInitialize, and a failed GetTSA clears it when it aborts the channel.
         /// </summary>
         bool m_initiated;
 
@@ -377,6 +377,8 @@ namespace Dortelor
                 }
                 m_initiated = false;
             }
+            else if (m_WSclient != null)
+                m_WSclient.Abort();
 
             if (m_address == null)
             {
@@ -478,10 +480,12 @@ namespace Dortelor
                 connectionBinding.UseDefaultWebProxy = true;
             }
 
-            // The URI scheme alone picks the security mode: https gives Transport, http gives
-            // None.
+            // https gives Transport. http gives TransportCredentialOnly when an authentication
+            // type is chosen, else None.
             if(bHTTPS)
                 connectionBinding.Security.Mode = BasicHttpSecurityMode.Transport;
+            else if (m_AuthenticationType != CONST_AUTH_NONE)
+                connectionBinding.Security.Mode = BasicHttpSecurityMode.TransportCredentialOnly;
             else
                 connectionBinding.Security.Mode = BasicHttpSecurityMode.None;
 
@@ -563,12 +567,14 @@ namespace Dortelor
             if (log.IsInfoEnabled)
                 log.Info("Entering <UnInitialize>");
 
-            // Only an opened client is closed. Created or faulted clients are simply dropped. This
-            // is safe to call repeatedly, which the setters rely on.
+            // Only an opened client is closed. Created or faulted clients are aborted. This is
+            // safe to call repeatedly, which the setters rely on.
             if (m_WSclient != null)
             {
                 if (m_WSclient.State == CommunicationState.Opened)
                     m_WSclient.Close();
+                else
+                    m_WSclient.Abort();
                 m_WSclient = null;
             }
             m_initiated = false;
@@ -611,11 +617,12 @@ namespace Dortelor
             catch (EndpointNotFoundException ex)
             {
                 // The more specific WCF exceptions are caught before CommunicationException, from
-                // which they derive. Each handler aborts the channel before throwing the mapped
-                // code.
+                // which they derive. Each handler aborts the channel and clears m_initiated before
+                // throwing the mapped code, so Initialize must be called again.
                 if (log.IsErrorEnabled)
                     log.Error(ex);
                 m_WSclient.Abort();
+                m_initiated = false;
                 HandleError(ProxyTSAConException.HResultCodes.WS_ENDPOINT_NOT_FOUND);
             }
             catch (System.TimeoutException ex)
@@ -625,6 +632,7 @@ namespace Dortelor
                 if (log.IsErrorEnabled)
                     log.Error(ex);
                 m_WSclient.Abort();
+                m_initiated = false;
                 HandleError(ProxyTSAConException.HResultCodes.TIMEOUT_EXPIRED);
             }
             catch (FaultException ex)
@@ -632,6 +640,7 @@ namespace Dortelor
                 if (log.IsErrorEnabled)
                     log.Error(ex);
                 m_WSclient.Abort();
+                m_initiated = false;
                 HandleError(ProxyTSAConException.HResultCodes.PROXY_FAULT);
             }
             catch (System.ServiceModel.Security.MessageSecurityException ex)
@@ -639,6 +648,7 @@ namespace Dortelor
                 if (log.IsErrorEnabled)
                     log.Error(ex);
                 m_WSclient.Abort();
+                m_initiated = false;
                 HandleError(ProxyTSAConException.HResultCodes.AUTHENTICATION_FAILED);
             }
             catch(System.ServiceModel.Security.SecurityAccessDeniedException ex)
@@ -646,6 +656,7 @@ namespace Dortelor
                 if (log.IsErrorEnabled)
                     log.Error(ex);
                 m_WSclient.Abort();
+                m_initiated = false;
                 HandleError(ProxyTSAConException.HResultCodes.ACCESS_DENIED);
             }
             catch (CommunicationException ex)
@@ -653,6 +664,7 @@ namespace Dortelor
                 if (log.IsErrorEnabled)
                     log.Error(ex);
                 m_WSclient.Abort();
+                m_initiated = false;
                 HandleError(ProxyTSAConException.HResultCodes.COMMUNICATION_ERROR);
             }
             catch (Exception ex)
@@ -660,6 +672,7 @@ namespace Dortelor
                 if (log.IsErrorEnabled)
                     log.Error(ex);
                 m_WSclient.Abort();
+                m_initiated = false;
                 HandleError(ProxyTSAConException.HResultCodes.INTERNAL_ERROR);
             }
         
