@@ -27,8 +27,7 @@ namespace Log4netWrapper
             // The file is looked up beside the host executable, not the current directory. An
             // absolute name passed in replaces that directory in Path.Combine.
             FileInfo fileInfo = new FileInfo(Process.GetCurrentProcess().MainModule.FileName);
-            string s = Path.Combine(fileInfo.DirectoryName, xmlConfigFile);
-            fileInfo = new FileInfo(s);
+            fileInfo = new FileInfo(Path.Combine(fileInfo.DirectoryName, xmlConfigFile));
             if (!File.Exists(fileInfo.FullName))
             {
                 // Throws before configuring, so no watcher is set on a missing file.
