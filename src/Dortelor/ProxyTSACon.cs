@@ -27,9 +27,9 @@ namespace Dortelor
         private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         // constants
-        const int CONST_LANG_CZ = 0;
-        const int CONST_LANG_SK = 1;
-        const int CONST_LANG_EN = 2;
+        internal const int CONST_LANG_CZ = 0;
+        internal const int CONST_LANG_SK = 1;
+        internal const int CONST_LANG_EN = 2;
 
         /// <summary>
         /// C# constants are not visible to COM, so each value is also exposed as a read-only

@@ -58,18 +58,18 @@ namespace Dortelor
             try
             {
                 // Any lang other than 0 or 1 gets English.
-                if ( lang == 0)
+                if ( lang == ProxyTSACon.CONST_LANG_CZ)
                     return Resources.HResults_cz.ResourceManager.GetString(hResult.ToString());
-                else if (lang == 1)
+                else if (lang == ProxyTSACon.CONST_LANG_SK)
                     return Resources.HResults_sk.ResourceManager.GetString(hResult.ToString());
                 else
                     return Resources.HResults_en.ResourceManager.GetString(hResult.ToString());
             }
             catch (System.Resources.MissingManifestResourceException)
             {
-                if (lang == 0)
+                if (lang == ProxyTSACon.CONST_LANG_CZ)
                     return Resources.HResults_cz.ERROR_DESCRIPTION_NOT_FOUND;
-                else if (lang == 1)
+                else if (lang == ProxyTSACon.CONST_LANG_SK)
                     return Resources.HResults_sk.ERROR_DESCRIPTION_NOT_FOUND;
                 else
                     return Resources.HResults_en.ERROR_DESCRIPTION_NOT_FOUND;
