@@ -342,9 +342,9 @@ namespace Dortelor
             // The constructor only logs. No connection exists until Initialize.
             if (log.IsInfoEnabled)
             {
-                AssemblyName objVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName();
+                AssemblyName assemblyName = System.Reflection.Assembly.GetExecutingAssembly().GetName();
 
-                log.InfoFormat("Logging initiated ({0}, version: {1})", objVersion.Name, objVersion.Version.ToString());
+                log.InfoFormat("Logging initiated ({0}, version: {1})", assemblyName.Name, assemblyName.Version.ToString());
 
                 // Log some information about the system.
                 string strSysInfo = Environment.NewLine +
